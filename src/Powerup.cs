@@ -1,0 +1,102 @@
+using UnityEngine;
+
+public class Powerup : MonoBehaviour
+{
+    public enum PowerupType
+    {
+        MegaJump,
+        SpeedBoost,
+        Grow,
+        Lightning,
+    }
+    public PowerupType type;
+    public float duration;
+    bool destroyTag = false;
+
+    public bool IsActive()
+    {
+        return gameObject.activeSelf;
+    }
+
+    public void SetActive(bool activeState)
+    {
+        gameObject.SetActive(activeState);
+    }
+
+    public void DestroyObject()
+    {
+        destroyTag = true;
+    }
+
+    public PowerupType RandomiseType(PowerupType previousType)
+    {
+        PowerupType temp = PowerupType.MegaJump;
+        do
+        {
+            // The int overload of Random.Range excludes its max, so this picks 0 to 3, one per
+            // kind. It retries until the kind differs from previousType.
+            switch (Random.Range(0, 4))
+            {
+                case 0:
+                    temp = PowerupType.MegaJump;
+                    break;
+                case 1:
+                    temp = PowerupType.SpeedBoost;
+                    break;
+                case 2:
+                    temp = PowerupType.Grow;
+                    break;
+                case 3:
+                    temp = PowerupType.Lightning;
+                    break;
+            }
+        } while (temp == previousType);
+        type = temp;
+        return temp;
+    }
+
+    private void OnCollisionEnter2D(Collision2D other)
+    {
+        Sheep sheep = other.gameObject.GetComponent<Sheep>();
+        if (sheep != null)
+        {
+            switch (type)
+            {
+                case PowerupType.MegaJump:
+                    sheep.MegaJump(duration);
+                    break;
+                case PowerupType.SpeedBoost:
+                    sheep.SpeedBoost(duration);
+                    break;
+                case PowerupType.Grow:
+                    sheep.Grow(duration);
+                    break;
+                case PowerupType.Lightning:
+                    MultiPlayerManager.Team sheepTeam = MultiPlayerManager.instance.GetTeamOfSheep(sheep);
+                    foreach (Sheep sheep2 in SheepManager.instance.sheepArray)
+                    {
+                        // Spares the toucher and every sheep on its team.
+                        if (sheep2 != sheep && sheepTeam != MultiPlayerManager.instance.GetTeamOfSheep(sheep2))
+                        {
+                            sheep2.Lightning();
+                        }
+                    }
+                    break;
+            }
+            // Touches are not checked against destroyTag, so each touch before the next Update
+            // still grants its effect.
+            destroyTag = true;
+        }
+
+    }
+
+    private void Update()
+    {
+        // Update runs only while the object is active, so a flagged inactive powerup stays until
+        // reactivated.
+        if (destroyTag)
+        {
+            Destroy(gameObject);
+        }
+    }
+}
