@@ -348,6 +348,7 @@ public class AchievementManager : MonoBehaviour {
                 // for entries that are already achieved.
                 if (achievement.m_delCheck(achievement) && !achievement.m_bAchieved) {
                     Debug.Log("Unlocked Achievement: " + achievement.m_eAchievementID.ToString());
+                    UnlockAchievement(achievement);
                 }
             }
         }
@@ -359,6 +360,7 @@ public class AchievementManager : MonoBehaviour {
                 Achievement_t achievement = sharedAchievements[i];
                 if (achievement.m_delCheck(achievement) && !achievement.m_bAchieved) {
                     Debug.Log("Unlocked Achievement: " + achievement.m_eAchievementID.ToString());
+                    UnlockAchievement(achievement);
                 }
             }
         }
@@ -404,10 +406,10 @@ public class AchievementManager : MonoBehaviour {
 
     // Common Check Functions
     private static bool LevelCompleteCheck(Achievement_t achievement) {
-        // Compares against the currently loaded level with an exact, case-sensitive match, unlike
-        // the lower-cased lookup key.
+        // Compares against the currently loaded level ignoring case, like the lower-cased lookup
+        // key: the table holds "Level_001", the catalogue "level_001".
         var levelId = LevelLoader.instance.levelId;
-        if(achievement.m_strLevelId == null || achievement.m_strLevelId != levelId) {
+        if(achievement.m_strLevelId == null || !string.Equals(achievement.m_strLevelId, levelId, System.StringComparison.OrdinalIgnoreCase)) {
             return false;
         }
         return LevelDataHandler.Instance().GetLevelSaveData(levelId).levelCompleted;
@@ -491,7 +493,8 @@ public class AchievementManager : MonoBehaviour {
     }
 
     private static bool GiantCakeCheck(Achievement_t achievement) {
-        // Passes on any cake collected in the entry's own level ("Level_064"), not on totals.
-        return CollectablesDataHandler.Instance().GetCollectedCakes(achievement.m_strLevelId) > 0;
+        // Passes on any cake collected in the entry's own level, by its catalogue id ("level_064"),
+        // not on totals.
+        return CollectablesDataHandler.Instance().GetCollectedCakes(achievement.m_strLevelId.ToLower()) > 0;
     }
 }

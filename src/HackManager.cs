@@ -109,7 +109,11 @@ public class HackManager
 		hacks.lightningTouch.active = false;
 	}
 
+	/// <summary>
+	/// True when the id is among the first unlockedCount ids of unlockOrder.
+	/// </summary>
 	public bool IsUnlocked(string id) {
-		return false;
+		int index = System.Array.IndexOf (unlockOrder, id);
+		return index >= 0 && index < unlockedCount;
 	}
 }

@@ -121,9 +121,9 @@ public class LocalisationManager
 		// Note that chinese punctuation isn't technically the same as English punctuation so there's no fancy behaviour here,
 		// such as ignoring brackets like ("[Example]")
 		if (languageCode == "zh-Hans" && !string.IsNullOrEmpty(data)) {
-			// Stops before the last character, and with the i + 1 < cnt check, punctuation in the
-			// last two positions gets no space. After an insert, i skips the new space and cnt
-			// grows so the bound stays on the final character.
+			// Stops before the last character, so punctuation there gets no space and i + 1 stays
+			// inside the string. After an insert, i skips the new space and cnt grows so the bound
+			// stays on the final character.
 			for (int i = 0, cnt = data.Length - 1; i < cnt; ++i) {
 				switch(data[i])
 				{
@@ -141,7 +141,7 @@ public class LocalisationManager
 				}
 
 				// do not append spaces to ase where they have been added already so we don't get "。  "
-				if (i + 1 < cnt && data[i + 1] != ' ') {
+				if (data[i + 1] != ' ') {
 					data = data.Insert(i + 1, " ");
 					++i;
 					++cnt;
