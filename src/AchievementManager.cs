@@ -215,7 +215,7 @@ public class AchievementManager : MonoBehaviour {
         new Achievement_t(Achievement.Ach01_Cmplt_Un_1, "AchT01", "AchD01", LevelCompleteCheck, "Level_001"), // Complete 1st level in Crimson Downs
         new Achievement_t(Achievement.Ach02_Cmplt_Un_5, "AchT02", "AchD02", LevelCompleteCheck, "Level_005"), // Complete 5th level in Crimson Downs
         new Achievement_t(Achievement.Ach03_Cmplt_Un_10, "AchT03", "AchD03", LevelCompleteCheck, "Level_010"), // Complete 10th level in Crimson Downs
-        new Achievement_t(Achievement.Ach04_Cmplt_Un_15, "AchT05", "AchD05", LevelCompleteCheck, "Level_015"), // Complete Crimson Downs
+        new Achievement_t(Achievement.Ach04_Cmplt_Un_15, "AchT04", "AchD04", LevelCompleteCheck, "Level_015"), // Complete Crimson Downs
 
         // 5 - 8: London Academy Achievements
         new Achievement_t(Achievement.Ach05_Cmplt_Lo_1, "AchT05", "AchD05", LevelCompleteCheck, "Level_016"), // Complete 1st level in London Academy

@@ -520,15 +520,14 @@ public class LevelDataHandler
 	public string GetNextLevel(string levelId)
 	{
 		// get the episode first
-		string levelEpisode = GetLevelEpisode(levelId);
+		string levelEpisode = GetEpisodeIdForLevelId(levelId);
 
 		// a. get the levels of the episode
 		string[] levelArray = GetLevelsForEpisode(levelEpisode);
 		// b. iterate trough the level array - when we find the level matching updated the index
 		string nextLevel = "";
 		// Set once levelId is passed, so the following entry is returned. E.g. hsh1_level_002
-		// gives hsh1_level_005. Returns "" when levelId is last, absent from the list, or has no
-		// catalogue episode.
+		// gives hsh1_level_005. Returns "" when levelId is last or in no episode list.
 		bool isNextLevel = false;
 		for (int i = 0; i < levelArray.Length; ++i)
 		{
@@ -591,7 +590,7 @@ public class LevelDataHandler
 
 	public void UnlockLevels(string levelCompletedId)
 	{
-		string episodeId = GetLevelEpisode(levelCompletedId);
+		string episodeId = GetEpisodeIdForLevelId(levelCompletedId);
 		int levelsLocked = 0;
 		string[] levelArray = GetLevelsForEpisode(episodeId);
 

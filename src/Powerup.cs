@@ -58,7 +58,7 @@ public class Powerup : MonoBehaviour
     private void OnCollisionEnter2D(Collision2D other)
     {
         Sheep sheep = other.gameObject.GetComponent<Sheep>();
-        if (sheep != null)
+        if (sheep != null && !destroyTag)
         {
             switch (type)
             {
@@ -83,8 +83,8 @@ public class Powerup : MonoBehaviour
                     }
                     break;
             }
-            // Touches are not checked against destroyTag, so each touch before the next Update
-            // still grants its effect.
+            // Only the first touch grants the effect; later touches before the next Update see
+            // destroyTag and do nothing.
             destroyTag = true;
         }
 

@@ -8,6 +8,7 @@ public class CatalogueTests : GameTest
         LevelDataHandler levels = LevelDataHandler.Instance();
         Assert.Equal("hsh1_level_005", levels.GetNextLevel("hsh1_level_002"));
         Assert.Equal("", levels.GetNextLevel("level_015"));
+        Assert.Equal("level_047", levels.GetNextLevel("level_046"));
         Assert.True(levels.IsLevelIdLastInEpisode("level_015"));
         Assert.False(levels.IsLevelIdLastInEpisode("level_014"));
         Assert.Equal("underground", levels.GetEpisodeIdForLevelId("level_015"));

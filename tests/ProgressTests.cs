@@ -91,6 +91,12 @@ public class ProgressTests : GameTest
         levels.UnlockLevels("level_005");
         Assert.False(levels.IsLevelLocked("level_003"));
         Assert.True(levels.IsLevelLocked("level_004"));
+
+        levels.UpdateLevelData("level_046", 1, 100, 1);
+        levels.UnlockLevels("level_046");
+        Assert.False(levels.IsLevelLocked("level_064"));
+        Assert.False(levels.IsLevelLocked("level_047"));
+        Assert.True(levels.IsLevelLocked("level_048"));
     }
 
     [Fact]
