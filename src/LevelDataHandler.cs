@@ -429,52 +429,50 @@ public class LevelDataHandler
 	public int GetEpisodeStarCount(string episodeId)
 	{
 		int starCount = 0;
-		// This local shadows the static catalogue; here it holds the episode's id list.
-		string[] levelArray;
+		string[] episodeLevels;
 
 		switch(episodeId)
 		{
 			case "hsh1":
-				levelArray = Hsh1Episode;
+				episodeLevels = Hsh1Episode;
 				break;
 
 			case "underground":
-				levelArray = UndergroundEpisode;
+				episodeLevels = UndergroundEpisode;
 				break;
 
 			case "london":
-				levelArray = LondonEpisode;
+				episodeLevels = LondonEpisode;
 				break;
 
 			case "space":
-				levelArray = SpaceEpisode;
+				episodeLevels = SpaceEpisode;
 				break;
 
 			case "training":
-				levelArray = TrainingEpisode;
+				episodeLevels = TrainingEpisode;
 				break;
 
 			case "bonus":
-				levelArray = BonusEpisode;
+				episodeLevels = BonusEpisode;
 				break;
 
 			default:
 				Debug.LogWarning("Invalid Episode ID..." + episodeId);
-				levelArray = new string[0];
+				episodeLevels = new string[0];
 				break;
 		}
 
-		for (int i = 0; i < levelArray.Length; i++)
+		for (int i = 0; i < episodeLevels.Length; i++)
 		{
 			for (int j = 0; j < levelData.levelSaveDataArray.Length; j++)
 			{
-                // This local shadows the field, hence this.levelData on the right.
-                LevelSaveData levelData = this.levelData.levelSaveDataArray[j];
-                if (levelData != null && levelData.id == levelArray[i])
+                LevelSaveData levelSaveData = levelData.levelSaveDataArray[j];
+                if (levelSaveData != null && levelSaveData.id == episodeLevels[i])
 				{
 					// Caps each level at 3 so a 4-star result counts like 3, matching
 					// GetEpisodeMaxStarCount.
-					starCount += Mathf.Min(levelData.stars, 3);
+					starCount += Mathf.Min(levelSaveData.stars, 3);
 				}
 			}
 		}
@@ -522,26 +520,26 @@ public class LevelDataHandler
 		// get the episode first
 		string levelEpisode = GetEpisodeIdForLevelId(levelId);
 
-		// a. get the levels of the episode
-		string[] levelArray = GetLevelsForEpisode(levelEpisode);
-		// b. iterate trough the level array - when we find the level matching updated the index
+		// get the levels of the episode
+		string[] episodeLevels = GetLevelsForEpisode(levelEpisode);
+		// iterate through the level array - when we find the level matching updated the index
 		string nextLevel = "";
 		// Set once levelId is passed, so the following entry is returned. E.g. hsh1_level_002
 		// gives hsh1_level_005. Returns "" when levelId is last or in no episode list.
 		bool isNextLevel = false;
-		for (int i = 0; i < levelArray.Length; ++i)
+		for (int i = 0; i < episodeLevels.Length; ++i)
 		{
-			if (levelArray[i] == levelId) {
+			if (episodeLevels[i] == levelId) {
 				isNextLevel = true;
 				continue;
 			}
 
 			if (isNextLevel) {
-				nextLevel = levelArray[i];
+				nextLevel = episodeLevels[i];
 				break;
 			}
 		}
-		// d. return the stored next level id
+		// return the stored next level id
 		return nextLevel;
 	}
 
@@ -591,26 +589,26 @@ public class LevelDataHandler
 	public void UnlockLevels(string levelCompletedId)
 	{
 		string episodeId = GetEpisodeIdForLevelId(levelCompletedId);
-		int levelsLocked = 0;
-		string[] levelArray = GetLevelsForEpisode(episodeId);
+		int incompleteLevels = 0;
+		string[] episodeLevels = GetLevelsForEpisode(episodeId);
 
 		// Unlocks up to the first two not-yet-completed levels in episode order; completed ones
 		// are passed over without counting. E.g. with the first three done, the 4th and 5th in the
 		// list are unlocked. Every id in the episode needs a save entry, as the result is used
 		// unchecked.
-		for (int i = 0; i < levelArray.Length; i++)
+		for (int i = 0; i < episodeLevels.Length; i++)
 		{
-			LevelSaveData levelSaveData = GetLevelSaveData(levelArray[i]);
+			LevelSaveData levelSaveData = GetLevelSaveData(episodeLevels[i]);
 			if (!levelSaveData.levelCompleted)
 			{
 				if (levelSaveData.locked) {
-					UnlockLevel(levelArray[i]);
+					UnlockLevel(episodeLevels[i]);
 				}
 				// Counted even when already unlocked, so the limit is two incomplete levels, not
 				// two newly unlocked ones.
-				levelsLocked++;
+				incompleteLevels++;
 			}
-			if (levelsLocked >= 2)
+			if (incompleteLevels >= 2)
 			{
 				break;
 			}
@@ -641,8 +639,8 @@ public class LevelDataHandler
 		// Uses the episode lists rather than the catalogue episode, so levels 046–060 resolve to
 		// "bonus" here.
 		string levelEpisode = GetEpisodeIdForLevelId(levelId);
-		string[] levelArray = GetLevelsForEpisode(levelEpisode);
-		if (levelArray.Length > 0 && levelArray[(levelArray.Length-1)] == levelId) {
+		string[] episodeLevels = GetLevelsForEpisode(levelEpisode);
+		if (episodeLevels.Length > 0 && episodeLevels[episodeLevels.Length-1] == levelId) {
 			return true;
 		}
 		return false;
@@ -690,8 +688,8 @@ public class LevelDataHandler
 		int bonusCount = 0;
 		for (int i = 0; i < BonusEpisode.Length; ++i) {
 			string levelId = BonusEpisode[i];
-			LevelSaveData levelData = GetLevelSaveData(levelId);
-			if (levelData != null && levelData.levelCompleted) {
+			LevelSaveData levelSaveData = GetLevelSaveData(levelId);
+			if (levelSaveData != null && levelSaveData.levelCompleted) {
 				++bonusCount;
 			}
 		}
@@ -700,16 +698,16 @@ public class LevelDataHandler
 
 	public int GetThreeStarLevels ()
 	{
-		int threeStarLevells = 0;
+		int threeStarLevels = 0;
         // Counts 4-star levels too. Reads levelArray[i].id unchecked, so the catalogue must hold
         // no null entries.
         for (int i = 0; i < levelArray.Length; ++i) {
 			string levelId = levelArray[i].id;
 			LevelSaveData saveData = GetLevelSaveData(levelId);
 			if (saveData != null && saveData.stars >= 3) {
-				++threeStarLevells;
+				++threeStarLevels;
 			}
 		}
-		return threeStarLevells;
+		return threeStarLevels;
 	}
 }
