@@ -49,20 +49,20 @@ public class CollectablesDataHandler
         if (SaveDataManager.Load(ref loadedData, filename))
         {
             // Copy over every saved entry whose id matches a known collectable
-            CollectableListData loadedLevelList = JsonUtility.FromJson<CollectableListData>(loadedData);
+            CollectableListData loadedList = JsonUtility.FromJson<CollectableListData>(loadedData);
 
             // Nested scan over both arrays: about 180 known entries times the saved count. If the
             // saved data holds the same id twice, the later one wins because the inner loop does
             // not stop at the first match.
             for (int i = 0; i < this.collectablesData.collectableDataArray.Length; i++)
             {
-                for (int j = 0; j < loadedLevelList.collectableDataArray.Length; j++)
+                for (int j = 0; j < loadedList.collectableDataArray.Length; j++)
                 {
-                    if (this.collectablesData.collectableDataArray[i].id == loadedLevelList.collectableDataArray[j].id)
+                    if (this.collectablesData.collectableDataArray[i].id == loadedList.collectableDataArray[j].id)
                     {
                         // The whole saved entry replaces the known one, so every field stored with
                         // it comes back, not just the collected flag.
-                        this.collectablesData.collectableDataArray[i] = loadedLevelList.collectableDataArray[j];
+                        this.collectablesData.collectableDataArray[i] = loadedList.collectableDataArray[j];
                     }
                 }
             }
@@ -81,7 +81,6 @@ public class CollectablesDataHandler
     {
         Debug.Log("Saving data");
 
-        string levelData = string.Empty;
         SaveDataManager.Save(JsonUtility.ToJson(this.collectablesData), filename);
     }
 

@@ -45,7 +45,7 @@ public class CreditsScreen : MonoBehaviour
         // position and later calls restore it.
         if (spawnPosition == Vector3.zero)
         {
-            spawnPosition = new Vector3(rectTransform.localPosition.x, rectTransform.localPosition.y, rectTransform.localPosition.z);
+            spawnPosition = rectTransform.localPosition;
         }
         else
         {

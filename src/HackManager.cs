@@ -61,7 +61,6 @@ public class HackManager
 
 	public void Save() {
 		Debug.Log ("Saving data");
-		string jsonString = string.Empty;
 		SaveDataManager.Save (JsonUtility.ToJson (hacks), filename);
 	}
 

@@ -116,7 +116,7 @@ public class LocalisationManager
 
 	public string GetTranslation (string key)
 	{
-		string data = (string)localisationJSON [key];
+		string data = localisationJSON [key];
 		// Chinese doesn't use spaces after punctuation so we need to add an extra space
 		// Note that chinese punctuation isn't technically the same as English punctuation so there's no fancy behaviour here,
 		// such as ignoring brackets like ("[Example]")
