@@ -30,7 +30,7 @@ public class Powerup : MonoBehaviour
 
     public PowerupType RandomiseType(PowerupType previousType)
     {
-        PowerupType temp = PowerupType.MegaJump;
+        PowerupType randomType = PowerupType.MegaJump;
         do
         {
             // The int overload of Random.Range excludes its max, so this picks 0 to 3, one per
@@ -38,21 +38,21 @@ public class Powerup : MonoBehaviour
             switch (Random.Range(0, 4))
             {
                 case 0:
-                    temp = PowerupType.MegaJump;
+                    randomType = PowerupType.MegaJump;
                     break;
                 case 1:
-                    temp = PowerupType.SpeedBoost;
+                    randomType = PowerupType.SpeedBoost;
                     break;
                 case 2:
-                    temp = PowerupType.Grow;
+                    randomType = PowerupType.Grow;
                     break;
                 case 3:
-                    temp = PowerupType.Lightning;
+                    randomType = PowerupType.Lightning;
                     break;
             }
-        } while (temp == previousType);
-        type = temp;
-        return temp;
+        } while (randomType == previousType);
+        type = randomType;
+        return randomType;
     }
 
     private void OnCollisionEnter2D(Collision2D other)
@@ -73,12 +73,12 @@ public class Powerup : MonoBehaviour
                     break;
                 case PowerupType.Lightning:
                     MultiPlayerManager.Team sheepTeam = MultiPlayerManager.instance.GetTeamOfSheep(sheep);
-                    foreach (Sheep sheep2 in SheepManager.instance.sheepArray)
+                    foreach (Sheep otherSheep in SheepManager.instance.sheepArray)
                     {
                         // Spares the toucher and every sheep on its team.
-                        if (sheep2 != sheep && sheepTeam != MultiPlayerManager.instance.GetTeamOfSheep(sheep2))
+                        if (otherSheep != sheep && sheepTeam != MultiPlayerManager.instance.GetTeamOfSheep(otherSheep))
                         {
-                            sheep2.Lightning();
+                            otherSheep.Lightning();
                         }
                     }
                     break;
